@@ -121,6 +121,9 @@ namespace WpfHelloWorldMEF
             // directory catalog - location of all the current project plugins. this could change to 
             // any selected folder.
             
+            // A missing folder is created empty, as the catalog throws without it; the button can
+            // then pick up plugins copied there later.
+            System.IO.Directory.CreateDirectory("Plugins");
             catalog = new DirectoryCatalog("Plugins");
             // The container is local, but the catalog is kept in a field so the button can refresh
             // it later.
